@@ -1,0 +1,332 @@
+using UnityEngine;
+using System.Collections;
+
+public class PlayerControlScript : TouchHandler
+{
+    const float LVLFAIL_DELAY = 3f;
+    const float HUNTER_START_DELAY = 1f;
+
+    //Attributes
+    GameplayScript GPScript = null;
+    int totalScore = 0;
+
+    [SerializeField]
+    GameObject bulletsRefillButton = null;
+
+    GameObject touchedGameObjects=null;
+
+    HUDScript mHud;
+    public bool isbtnScaling=false;
+    public Constant.Guns gunType=Constant.Guns.KnifeGun;
+    public GameObject fireButton;
+    Vector3 fireButtonStartPos;
+    public tk2dSpriteAnimator blink;
+
+    public float[,] posArry = new float[,]{{62.43809f, 10.31807f},{62.43809f,10.31807f},{56.38856f, 11.83043f}, { 81.34285f, 2.756252f }, { 117.6f, 10.1f}};
+    GameObject tempHunter;
+
+    // Use this for initialization
+    void Start ()
+    {
+        setGunSprite();
+        if (fireButton == null)
+        {
+            fireButton = GameObject.FindGameObjectWithTag("FireButton");
+        }
+        fireButtonStartPos = fireButton.transform.localPosition;
+
+
+        Constant.Current_Scene = Constant.Scenes.Gameplay;
+        cam = GameObject.FindGameObjectWithTag("MainCamera").gameObject.GetComponent<Camera>();
+        Input.multiTouchEnabled = false;
+        GPScript = GameObject.FindGameObjectWithTag("GameRoot").gameObject.GetComponent<GameplayScript>() as GameplayScript;
+        mHud = GameObject.FindGameObjectWithTag("HUD").gameObject.GetComponent<HUDScript>() as HUDScript;
+        mHud.updateHudText();
+    }
+    void setGunSprite()
+    {
+        switch (gunType)
+        {
+            case Constant.Guns.KnifeGun:
+                GameObject.FindGameObjectWithTag("FireGun").GetComponent<tk2dSprite>().SetSprite(32);
+                break;
+            case Constant.Guns.Pistol:
+                GameObject.FindGameObjectWithTag("FireGun").GetComponent<tk2dSprite>().SetSprite(29);
+                break;
+            case Constant.Guns.Gernade:
+                GameObject.FindGameObjectWithTag("FireGun").GetComponent<tk2dSprite>().SetSprite(33);
+                break;
+            case Constant.Guns.BubbleGun:
+                GameObject.FindGameObjectWithTag("FireGun").GetComponent<tk2dSprite>().SetSprite(28);
+                break;
+            case Constant.Guns.ShotGun:
+                GameObject.FindGameObjectWithTag("FireGun").GetComponent<tk2dSprite>().SetSprite(31);
+                break;
+        }
+        setLaserePosition();
+    }
+    public void onTankDestroyed(string objectName)
+    {
+        totalScore += 750;
+        Constant.totalScore = Constant.GameplayData.Score = totalScore;
+        mHud.updateHudText();
+    }
+	
+	// Update is called once per frame
+	void Update ()
+    {
+    }
+    protected override void OnTouchStart(Vector3 tapPosition, ScreenTouchType touchType)
+    {
+        GameObject.Find("HeroEye").GetComponent<tk2dSprite>().SetSprite("eye_01");
+        if (Constant.isGamePaused)
+        {
+            return;
+        }
+        touchedGameObjects = GetTouchedGameObj(tapPosition);
+        if (touchedGameObjects != null)
+        {
+            if ( (UtilMethods.checkTag(touchedGameObjects, "Button") ) || 
+                (UtilMethods.checkTag(touchedGameObjects, "FireButton"))  )
+            {
+                return;
+            }
+        }
+        iTween.MoveTo(fireButton, iTween.Hash("x", fireButtonStartPos.x+200, "islocal", true, "easetype", iTween.EaseType.linear, "time", 0.1f));
+        setTopRotation();
+    }
+    protected override void OnTouchMoved(Vector3 tapPosition, Vector3 deltaMove, float duration,
+        ScreenTouchType touchType)
+    {
+        if (Constant.isGamePaused)
+        {
+            return;
+        }
+        GameObject.Find("HeroEye").GetComponent<tk2dSprite>().SetSprite("eye_02");
+        touchedGameObjects = GetTouchedGameObj(tapPosition);
+        if (touchedGameObjects != null)
+        {
+            if ((UtilMethods.checkTag(touchedGameObjects, "Button")))
+            {
+                return;
+            }
+        }
+        setTopRotation();
+    }
+    protected override void OnTouchEnd(Vector3 tapPosition, float duration, ScreenTouchType touchType)
+    {
+        GameObject.Find("HeroEye").GetComponent<tk2dSprite>().SetSprite("eye_03");
+        if (Constant.isGamePaused)
+        {
+            return;
+        }
+        touchedGameObjects = GetTouchedGameObj(tapPosition);
+        if (touchedGameObjects != null)
+        {
+            if ((UtilMethods.checkTag(touchedGameObjects, "Button")))
+            {
+                return;
+            }
+        }
+        iTween.MoveTo(fireButton, iTween.Hash("x", fireButtonStartPos.x, "islocal", true, "easetype", iTween.EaseType.linear, "time", 0.1f));
+       
+    }
+   
+
+    void setTopRotation()
+    {
+        if (Camera.main.ScreenToWorldPoint(Input.mousePosition).x > transform.parent.position.x)
+        {
+            transform.FindChild("2RedLight").localPosition = new Vector3(posArry[(int)gunType, 0], posArry[(int)gunType, 1],5);
+            transform.parent.localRotation = Quaternion.Euler(0, 0, 0);
+            GameObject go = transform.parent.FindChild("Body").FindChild("HeroEye").gameObject;
+
+            go.transform.localPosition = new Vector3(go.transform.localPosition.x,go.transform.localPosition.y,-2.0f);
+            float angle = UtilMethods.getAngle(Camera.main.ScreenToWorldPoint(Input.mousePosition), transform.position);
+            float angleInDegrees = 57.29578f * (angle);
+            transform.localRotation = Quaternion.Euler(0, 0, angleInDegrees);
+            setSubGunRotation();
+
+        }
+        else
+        {
+           
+            transform.FindChild("2RedLight").localPosition = new Vector3(posArry[(int)gunType, 0], posArry[(int)gunType, 1],-2);
+            transform.parent.localRotation = Quaternion.Euler(0, 180, 0);
+            GameObject go = transform.parent.FindChild("Body").FindChild("HeroEye").gameObject;
+
+            go.transform.localPosition = new Vector3(go.transform.localPosition.x, go.transform.localPosition.y, 1.0f);
+            float angle = UtilMethods.getAngle(transform.position,Camera.main.ScreenToWorldPoint(Input.mousePosition));
+            float angleInDegrees = 57.29578f * (angle) * (-1);
+            transform.localRotation = Quaternion.Euler(0, 0, angleInDegrees);
+
+            setSubGunRotation();
+        }
+        
+    }
+    public void setLaserePosition()
+    {
+        transform.FindChild("2RedLight").localPosition = new Vector3(posArry[(int)gunType, 0], posArry[(int)gunType, 1], transform.FindChild("2RedLight").localPosition.z);
+    }
+    void Fire()
+    {
+        switch (gunType)
+        {
+            case Constant.Guns.KnifeGun:
+                if (base.GetComponent<KnifeGun>().maxShots > base.GetComponent<KnifeGun>().shotCounter)
+                    base.GetComponent<KnifeGun>().FireBullet();
+                else
+                    GameObject.Find("HUD").GetComponent<HUDScript>().ShowPanelforBulletRefill();
+                break;
+            case Constant.Guns.Pistol:
+                if (base.GetComponent<Pistol>().maxBullets > base.GetComponent<Pistol>().counterBullet)
+                {
+                    GameObject.Find("SoundManager").GetComponent<SoundManager>().playSound();
+                    base.GetComponent<Pistol>().FireBullet();
+                }
+                else
+                    GameObject.Find("HUD").GetComponent<HUDScript>().ShowPanelforBulletRefill();
+                break;
+            case Constant.Guns.BubbleGun:
+                if (base.GetComponent<BaloonGun>().maxBullets > base.GetComponent<BaloonGun>().counterBullet)
+                    base.GetComponent<BaloonGun>().FireBullet();
+                else
+                    GameObject.Find("HUD").GetComponent<HUDScript>().ShowPanelforBulletRefill();
+                break;
+            case Constant.Guns.ShotGun:
+                if (base.GetComponent<GrenadeGun>().maxBullets > base.GetComponent<GrenadeGun>().counterBullet)
+                {
+                    GameObject.Find("SoundManager").GetComponent<SoundManager>().playSound();
+                    base.GetComponent<GrenadeGun>().FireBullet();
+                }
+                else
+                    GameObject.Find("HUD").GetComponent<HUDScript>().ShowPanelforBulletRefill();
+                break;
+        }
+      
+        if(GameObject.FindGameObjectWithTag("TutorialHandler") != null)
+        {
+            if(!PreferenceManager.getHasTutorialPlayed(1) && GameObject.FindGameObjectWithTag("TutorialHandler").GetComponent<TutorialHandler>().level==1)
+            {
+                GameObject.FindGameObjectWithTag("TutorialHandler").GetComponent<TutorialHandler>().moveNext(2);
+                PreferenceManager.setTutorialPlayed(1);
+            }
+        }
+        
+    }
+   
+   
+
+    public void checkLevelFail()
+    {
+        if (GPScript.isLevelComplete)
+        {
+            return;
+        }
+        GameObject[] bullets;
+
+        bullets = GameObject.FindGameObjectsWithTag("Bullet");
+        if (bullets.Length == 0)
+        {
+            print("no bullets");
+            if (GPScript.getTotalEnemies() != 0) // if some enemies are alive
+            {
+                CancelInvoke("checkLevelFail");
+            }
+        }
+    }
+
+    public  void ignoreCollision(GameObject[] bullets)
+    {
+        foreach (GameObject bullet in bullets)
+        {
+            foreach (GameObject bullet2 in bullets)
+            {
+                if (bullet.collider != bullet2.collider)
+                {
+                    Physics.IgnoreCollision(bullet2.collider, bullet.collider);
+                }
+            }
+        }
+    }
+    public void onLevelFail()
+    {
+        if (!GPScript.isLevelComplete)
+        {
+            Debug.Log("Level failed !!");
+        }
+    }
+
+    void OnDestroy()
+    {
+    }
+
+    public void fireSubGun(GameObject gun)
+    {
+        if (gun.activeSelf)
+        {
+            gun.GetComponent<SubFireScript>().Fire();
+        }
+
+    }
+    public void setSubGunRotation()
+    {
+    }
+
+    public void setBulletsAndScore(int pBullets, int pScore)
+    {
+    }
+
+    public void startHunterScale()
+    {
+        if (!isbtnScaling)
+        {
+            isbtnScaling = true;
+            startScaleUp();
+        }
+    }
+    public void startScaleUp()
+    {
+        {
+            Hashtable initTxt = new Hashtable();
+            Vector3 storeScale = new Vector3(1.2f, 1.2f, 1f);
+            if(Constant.isBulletsRefilled)
+                storeScale=new Vector3(1f, 1f, 1f);
+            initTxt.Add("scale", storeScale);
+            initTxt.Add("time", 0.3f);
+            initTxt.Add("oncompletetarget", bulletsRefillButton);
+            initTxt.Add("oncomplete", "onScaleUpComplete");
+            initTxt.Add("islocal", true);
+            iTween.ScaleTo(bulletsRefillButton, initTxt);
+        }
+
+    }
+
+    public void startScaleDown()
+    {
+        if (bulletsRefillButton != null)
+        {
+            Hashtable initTxt = new Hashtable();
+            Vector3 storeScale = new Vector3(1f, 1f, 1f);
+            initTxt.Add("scale", storeScale);
+            initTxt.Add("time", 0.2f);
+            initTxt.Add("oncompletetarget", bulletsRefillButton);
+            initTxt.Add("oncomplete", "onScaleDownComplete");
+            initTxt.Add("islocal", true);
+            iTween.ScaleTo(bulletsRefillButton, initTxt);
+        }
+    }
+
+    void onScaleUpComplete()
+    {
+        startScaleDown();
+    }
+    void onScaleDownComplete()
+    {
+        startScaleUp();
+    }
+
+
+
+
+}
