@@ -1,0 +1,4 @@
+public class BulletDTO
+{
+    public int MaxBulletHits;
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class BGAudio : MonoBehaviour
+{
+    public void PlayGameMusic()
+    {
+        if (Constant.isMusicEnabled)
+        {
+            audio.Play();
+        }
+    }
+}
