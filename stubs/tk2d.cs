@@ -36,10 +36,7 @@ public class tk2dSpriteAnimator : MonoBehaviour
 
     public void Play(string name)
     {
-        if (CurrentClip == null || CurrentClip.name != name)
-        {
-            CurrentClip = new tk2dSpriteAnimationClip { name = name };
-        }
+        CurrentClip = new tk2dSpriteAnimationClip { name = name };
         Playing = true;
     }
 
