@@ -50,6 +50,16 @@ static class Program
                 + ", enemy alive: " + level.enemy.GetComponent<Enemy>().isAlive);
         }
 
+        Engine.Reset();
+        level = Scene.BuildLevel(Constant.Guns.Pistol);
+        level.enemy.transform.position = new Vector3(300, 200, 0);
+        level.civilian.transform.position = new Vector3(300, 0, 0);
+        Engine.Run(0.1f);
+        level.gun.SendMessage("Fire");
+        Engine.Run(1);
+        Show("shot at a civilian: civilian alive " + level.civilian.GetComponent<Civilian>().isAlive
+            + ", level-fail panel shown " + level.hud.GetComponent<HUDScript>().levelFailPanel.activeSelf);
+
         Console.WriteLine("== Store");
         Engine.Reset();
         InAppScreenHandler store = Scene.Store();
