@@ -1,7 +1,7 @@
 // Stand-in for Prime31's Google IAB plugin (Utils, GooglePurchase, GoogleSkuInfo, GoogleIABManager,
 // GoogleIAB). Billing answers unpaid and synchronously: purchases always fail, nothing is bought.
-// GoogleIABManager.raisePurchaseSucceeded/raisePurchaseFailed exist ONLY for a test's own calls;
-// game code (src/, example/) must never call them.
+// GoogleIABManager.raisePurchaseSucceeded exists ONLY for a test's own calls; game code (src/, example/)
+// must never call it. raisePurchaseFailed gives billing's failed answers (GoogleIAB's own, or a test's).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -55,7 +55,6 @@ namespace Prime31
             purchaseSucceededEvent?.Invoke(new GooglePurchase { productId = productId });
         }
 
-        // Test-only.
         public static void raisePurchaseFailed(string error, int errorCode)
         {
             purchaseFailedEvent?.Invoke(error, errorCode);
@@ -70,11 +69,6 @@ namespace Prime31
         internal static void ReportInventory(List<GooglePurchase> purchases, List<GoogleSkuInfo> skus)
         {
             queryInventorySucceededEvent?.Invoke(purchases, skus);
-        }
-
-        internal static void ReportPurchaseFailed(string error, int errorCode)
-        {
-            purchaseFailedEvent?.Invoke(error, errorCode);
         }
 
         internal static void ReportConsumeFailed(string error)
@@ -98,7 +92,7 @@ namespace Prime31
 
         public static void purchaseProduct(string sku)
         {
-            GoogleIABManager.ReportPurchaseFailed("unpaid: billing stand-in declines " + sku, 6);
+            GoogleIABManager.raisePurchaseFailed("unpaid: billing stand-in declines " + sku, 6);
         }
 
         public static void consumeProduct(string sku)

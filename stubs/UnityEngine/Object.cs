@@ -38,12 +38,9 @@ namespace UnityEngine
             {
                 Destroy(child.gameObject);
             }
-            bool live = go.Live;
             foreach (Component component in go.components.ToList())
             {
-                Engine.Message(component, live ? "OnDisable" : null);
-                Engine.Message(component, "OnDestroy");
-                component.destroyed = true;
+                Destroy(component);
             }
             go.destroyed = true;
             go.transform.parent = null;
