@@ -21,12 +21,13 @@ static class Program
         Console.WriteLine("== Level 1 (pistol)");
         Engine.Reset();
         Level level = Scene.BuildLevel(Constant.Guns.Pistol);
+        level.enemy.transform.position = new Vector3(300, 300, 0);
         Engine.Run(0.1f);
         tk2dSprite eye = level.eye.GetComponent<tk2dSprite>();
-        Input.mousePosition = new Vector3(300, 0, 0);
+        Input.mousePosition = new Vector3(300, 300, 0);
         Input.mouseDown = true;
         Engine.Run(0.2f);
-        Show("touch at the enemy: gun angle " + level.gun.transform.localRotation.z + ", hero turned " + level.hero.transform.localRotation.y
+        Show("touch at the enemy at (300, 300): gun angle " + level.gun.transform.localRotation.z + ", hero turned " + level.hero.transform.localRotation.y
             + ", eye " + eye.spriteNames[eye.spriteId] + ", fire button at x=" + level.fireButton.transform.localPosition.x);
         Input.mouseDown = false;
         Engine.Run(0.2f);

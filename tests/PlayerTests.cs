@@ -57,14 +57,22 @@ public class PlayerTests : GameTest
     [InlineData(Constant.Guns.Pistol)]
     [InlineData(Constant.Guns.BubbleGun)]
     [InlineData(Constant.Guns.ShotGun)]
-    public void FireButtonFiresTheCurrentGunAtTheEnemy(Constant.Guns gun)
+    public void FireButtonFiresTheCurrentGunWhereTheTouchAimed(Constant.Guns gun)
     {
         Level level = Start(gun);
+        level.enemy.transform.position = new Vector3(300, 300, 0);
+        Enemy left = Scene.Enemy(-250, 250).GetComponent<Enemy>();
+        Scene.Touch(300, 300);
         level.gun.SendMessage("Fire");
         Assert.Equal("x4", Find<TextMesh>("txtBullets").text);
         Assert.Equal(gun == Constant.Guns.Pistol || gun == Constant.Guns.ShotGun, Find<AudioSource>("SoundManager").isPlaying);
         Engine.Run(1);
         Assert.False(level.enemy.GetComponent<Enemy>().isAlive);
+        Assert.True(left.isAlive);
+        Scene.Touch(-250, 250);
+        level.gun.SendMessage("Fire");
+        Engine.Run(1);
+        Assert.False(left.isAlive);
     }
 
     [Fact]

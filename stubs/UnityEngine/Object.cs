@@ -260,8 +260,21 @@ namespace UnityEngine
 
         public Vector3 position
         {
-            get { return parentTransform == null ? localPosition : parentTransform.position + localPosition; }
-            set { localPosition = parentTransform == null ? value : value - parentTransform.position; }
+            get { return parentTransform == null ? localPosition : parentTransform.position + parentTransform.Turn(localPosition); }
+            set { localPosition = parentTransform == null ? value : parentTransform.TurnBack(value - parentTransform.position); }
+        }
+
+        // Turns an offset by this transform's rotation and then by each parent's, as Unity composes them.
+        Vector3 Turn(Vector3 offset)
+        {
+            offset = localRotation.Turn(offset);
+            return parentTransform == null ? offset : parentTransform.Turn(offset);
+        }
+
+        Vector3 TurnBack(Vector3 offset)
+        {
+            offset = parentTransform == null ? offset : parentTransform.TurnBack(offset);
+            return localRotation.TurnBack(offset);
         }
 
         public Vector3 eulerAngles

@@ -53,7 +53,7 @@ namespace UnityEngine
         public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
     }
 
-    // Holds the Euler angles it was made from; rotations are not composed.
+    // Holds the Euler angles it was made from; Turn applies them as Unity does: z, then x, then y.
     public struct Quaternion
     {
         public float x, y, z;
@@ -61,6 +61,34 @@ namespace UnityEngine
         public static Quaternion Euler(float x, float y, float z)
         {
             return new Quaternion { x = x, y = y, z = z };
+        }
+
+        internal Vector3 Turn(Vector3 v)
+        {
+            return AboutY(AboutX(AboutZ(v, z), x), y);
+        }
+
+        internal Vector3 TurnBack(Vector3 v)
+        {
+            return AboutZ(AboutX(AboutY(v, -y), -x), -z);
+        }
+
+        static Vector3 AboutZ(Vector3 v, float degrees)
+        {
+            float c = (float)Math.Cos(degrees / Mathf.Rad2Deg), s = (float)Math.Sin(degrees / Mathf.Rad2Deg);
+            return new Vector3(v.x * c - v.y * s, v.x * s + v.y * c, v.z);
+        }
+
+        static Vector3 AboutX(Vector3 v, float degrees)
+        {
+            float c = (float)Math.Cos(degrees / Mathf.Rad2Deg), s = (float)Math.Sin(degrees / Mathf.Rad2Deg);
+            return new Vector3(v.x, v.y * c - v.z * s, v.y * s + v.z * c);
+        }
+
+        static Vector3 AboutY(Vector3 v, float degrees)
+        {
+            float c = (float)Math.Cos(degrees / Mathf.Rad2Deg), s = (float)Math.Sin(degrees / Mathf.Rad2Deg);
+            return new Vector3(v.x * c + v.z * s, v.y, v.z * c - v.x * s);
         }
     }
 
