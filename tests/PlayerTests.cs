@@ -42,6 +42,25 @@ public class PlayerTests : GameTest
         Assert.Equal(-320f, level.fireButton.transform.localPosition.x);
     }
 
+    class TouchEnd : TouchHandler
+    {
+        public ScreenTouchType ended;
+        protected override void OnTouchStart(Vector3 tapPosition, ScreenTouchType touchType) { }
+        protected override void OnTouchMoved(Vector3 tapPosition, Vector3 deltaMove, float duration, ScreenTouchType touchType) { }
+        protected override void OnTouchEnd(Vector3 tapPosition, float duration, ScreenTouchType touchType) { ended = touchType; }
+    }
+
+    [Fact]
+    public void TouchEndReportsALongTouchAndATapPicksWhatLiesUnderIt()
+    {
+        Level level = Start(Constant.Guns.Pistol);
+        TouchEnd handler = Scene.Make("Touch").AddComponent<TouchEnd>();
+        Scene.Touch(0, 0);
+        Assert.Equal(TouchHandler.ScreenTouchType.TouchLong, handler.ended);
+        Camera.main.transform.position = new Vector3(0, 100, 0);
+        Assert.Equal(new[] { level.fireButton }, level.gun.GetComponent<PlayerControlScript>().GetTouchedGameObjs(new Vector3(-320, -300, 0)));
+    }
+
     [Fact]
     public void StartShowsTheGunIconAndPlacesTheLaser()
     {

@@ -79,9 +79,9 @@ public class PreferenceTests : GameTest
         Assert.Equal(2.5f, PreferenceManager.getFuelValue());
         PreferenceManager.addFuelCount(5);
         Assert.Equal(4, PreferenceManager.GetFuelCount());
-        Assert.Equal(PreferenceManager.GetGameCoins(), PreferenceManager.GetGrenadeCount());
+        Assert.Equal(0, PreferenceManager.GetGrenadeCount());
         PreferenceManager.addGrenadeCount(2);
-        Assert.Equal(1502, PreferenceManager.GetGrenadeCount());
+        Assert.Equal(2, PreferenceManager.GetGrenadeCount());
         Assert.False(PreferenceManager.getIsAdsRemoved() || PreferenceManager.GetHasLikedFB() || PreferenceManager.getRatedUs());
         PreferenceManager.SaveIsAdsRemoved();
         PreferenceManager.SetHasLikedFB();

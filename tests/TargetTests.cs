@@ -24,9 +24,10 @@ public class TargetTests : GameTest
     }
 
     [Fact]
-    public void RagdollHitsKillTheirEnemyAndABaloonShotShrinksIt()
+    public void RagdollOrFloorHitsKillAnEnemyAndABaloonShotShrinksIt()
     {
-        Start(Constant.Guns.Pistol);
+        Level level = Start(Constant.Guns.Pistol);
+        Scene.Make("Floor", "Untagged", null, 300, -20).AddComponent<CircleCollider2D>();
         Enemy first = Scene.Enemy(300, 300).GetComponent<Enemy>();
         Enemy second = Scene.Enemy(-300, 300).GetComponent<Enemy>();
         Enemy third = Scene.Enemy(0, 600).GetComponent<Enemy>();
@@ -36,7 +37,7 @@ public class TargetTests : GameTest
         Shoot(new Vector3(-300, 240, 0), 0, 0);
         ObjectPool.Spawn(GameObject.Find("Gun").GetComponent<BaloonGun>().BulletPrefab, new Vector3(0, 600, 0));
         Engine.Run(0.04f);
-        Assert.False(first.isAlive || second.isAlive || third.isAlive);
+        Assert.False(first.isAlive || second.isAlive || third.isAlive || level.enemy.GetComponent<Enemy>().isAlive);
         Assert.Equal(1, Constant.totalHeadShotsCount);
         Engine.Run(2.1f);
         Assert.Equal(0.05f, third.transform.localScale.x, 3);

@@ -242,9 +242,9 @@ public class PlayerControlScript : TouchHandler
         {
             foreach (GameObject bullet2 in bullets)
             {
-                if (bullet.collider != bullet2.collider)
+                if (bullet.collider2D != bullet2.collider2D)
                 {
-                    Physics.IgnoreCollision(bullet2.collider, bullet.collider);
+                    Physics2D.IgnoreCollision(bullet2.collider2D, bullet.collider2D);
                 }
             }
         }

@@ -268,7 +268,7 @@ public class PreferenceManager
         int grenadeCount = PlayerPrefs.GetInt(PreferenceManager.SharedPreference.GAME_GRENADE, -1);
         if (grenadeCount == -1)
         {
-            return GetGameCoins();
+            return 0;
         }
         return grenadeCount;
     }

@@ -63,7 +63,7 @@ public abstract class TouchHandler : MonoBehaviour
 	{
 		if(cam != null)
 		{
-			RaycastHit[] hits = Physics.RaycastAll(tapPosition, Vector3.forward, cam.far * 2);
+			RaycastHit[] hits = Physics.RaycastAll(ConvertScreenToWorld(tapPosition), Vector3.forward, cam.far * 2);
 
 			if(hits.Length > 0)
 			{
@@ -126,9 +126,9 @@ public abstract class TouchHandler : MonoBehaviour
 		{
 			if(touchStarted == true || touchIsMoving == true)
 			{
-				ResetAllVarOnTouchEnd();
-
 				OnTouchEnd(currMousePos, duration, touchType);
+
+				ResetAllVarOnTouchEnd();
 
 			}
 

@@ -66,10 +66,6 @@ namespace UnityEngine
                     && Math.Abs(box.transform.position.y - origin.y) <= box.size.y / 2)
                 .Select(box => new RaycastHit { transform = box.transform }).ToArray();
         }
-
-        public static void IgnoreCollision(Collider a, Collider b)
-        {
-        }
     }
 
     public enum ForceMode2D

@@ -189,7 +189,7 @@ public class Bullet : MonoBehaviour {
         GameObject[] bullets = GameObject.FindGameObjectsWithTag("Bullet");
 
         foreach (GameObject obj in bullets) {
-            Physics.IgnoreCollision(gameObject.collider, obj.collider);
+            Physics2D.IgnoreCollision(gameObject.collider2D, obj.collider2D);
         }
     }
 }

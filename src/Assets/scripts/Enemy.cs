@@ -54,7 +54,7 @@ public class Enemy : MonoBehaviour {
                 Lamp.SetActive(true);
             }
 
-            var velocity = colObj.gameObject.rigidbody2D.velocity.x;
+            var velocity = colObj.gameObject.rigidbody2D != null ? colObj.gameObject.rigidbody2D.velocity.x : 0f;
 
             kill();
         }
