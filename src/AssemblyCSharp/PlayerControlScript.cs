@@ -39,8 +39,8 @@ public class PlayerControlScript : TouchHandler
         Constant.Current_Scene = Constant.Scenes.Gameplay;
         cam = GameObject.FindGameObjectWithTag("MainCamera").gameObject.GetComponent<Camera>();
         Input.multiTouchEnabled = false;
-        GPScript = GameObject.FindGameObjectWithTag("GameRoot").gameObject.GetComponent<GameplayScript>() as GameplayScript;
-        mHud = GameObject.FindGameObjectWithTag("HUD").gameObject.GetComponent<HUDScript>() as HUDScript;
+        GPScript = GameObject.FindGameObjectWithTag("GameRoot").gameObject.GetComponent<GameplayScript>();
+        mHud = GameObject.FindGameObjectWithTag("HUD").gameObject.GetComponent<HUDScript>();
         mHud.updateHudText();
     }
     void setGunSprite()
@@ -173,31 +173,31 @@ public class PlayerControlScript : TouchHandler
         switch (gunType)
         {
             case Constant.Guns.KnifeGun:
-                if (base.GetComponent<KnifeGun>().maxShots > base.GetComponent<KnifeGun>().shotCounter)
-                    base.GetComponent<KnifeGun>().FireBullet();
+                if (GetComponent<KnifeGun>().maxShots > GetComponent<KnifeGun>().shotCounter)
+                    GetComponent<KnifeGun>().FireBullet();
                 else
                     GameObject.Find("HUD").GetComponent<HUDScript>().ShowPanelforBulletRefill();
                 break;
             case Constant.Guns.Pistol:
-                if (base.GetComponent<Pistol>().maxBullets > base.GetComponent<Pistol>().counterBullet)
+                if (GetComponent<Pistol>().maxBullets > GetComponent<Pistol>().counterBullet)
                 {
                     GameObject.Find("SoundManager").GetComponent<SoundManager>().playSound();
-                    base.GetComponent<Pistol>().FireBullet();
+                    GetComponent<Pistol>().FireBullet();
                 }
                 else
                     GameObject.Find("HUD").GetComponent<HUDScript>().ShowPanelforBulletRefill();
                 break;
             case Constant.Guns.BubbleGun:
-                if (base.GetComponent<BaloonGun>().maxBullets > base.GetComponent<BaloonGun>().counterBullet)
-                    base.GetComponent<BaloonGun>().FireBullet();
+                if (GetComponent<BaloonGun>().maxBullets > GetComponent<BaloonGun>().counterBullet)
+                    GetComponent<BaloonGun>().FireBullet();
                 else
                     GameObject.Find("HUD").GetComponent<HUDScript>().ShowPanelforBulletRefill();
                 break;
             case Constant.Guns.ShotGun:
-                if (base.GetComponent<GrenadeGun>().maxBullets > base.GetComponent<GrenadeGun>().counterBullet)
+                if (GetComponent<GrenadeGun>().maxBullets > GetComponent<GrenadeGun>().counterBullet)
                 {
                     GameObject.Find("SoundManager").GetComponent<SoundManager>().playSound();
-                    base.GetComponent<GrenadeGun>().FireBullet();
+                    GetComponent<GrenadeGun>().FireBullet();
                 }
                 else
                     GameObject.Find("HUD").GetComponent<HUDScript>().ShowPanelforBulletRefill();

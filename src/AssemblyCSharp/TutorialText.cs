@@ -8,7 +8,7 @@ public class TutorialText : MonoBehaviour {
 	void Start () 
     {
         
-        TextMesh myText = gameObject.GetComponent<TextMesh>() as TextMesh;
+        TextMesh myText = gameObject.GetComponent<TextMesh>();
         string tempStr = myText.text;
         myText.text = string.Empty;
         AnimateTextString(myText, tempStr, time);

@@ -138,7 +138,7 @@ public class Bullet : MonoBehaviour {
     }
 
     void bulletRotation() {
-        Vector3 pos = (Vector3)gameObject.rigidbody2D.velocity;
+        Vector3 pos = gameObject.rigidbody2D.velocity;
         float bulletAngle = Mathf.Atan2(pos.y, pos.x) * Mathf.Rad2Deg;
         transform.localRotation = Quaternion.Euler(0, 0, bulletAngle);
     }
