@@ -143,7 +143,7 @@ public class PlayerControlScript : TouchHandler
 
             go.transform.localPosition = new Vector3(go.transform.localPosition.x,go.transform.localPosition.y,-2.0f);
             float angle = UtilMethods.getAngle(Camera.main.ScreenToWorldPoint(Input.mousePosition), transform.position);
-            float angleInDegrees = 57.29578f * (angle);
+            float angleInDegrees = Mathf.Rad2Deg * angle;
             transform.localRotation = Quaternion.Euler(0, 0, angleInDegrees);
             setSubGunRotation();
 
@@ -157,7 +157,7 @@ public class PlayerControlScript : TouchHandler
 
             go.transform.localPosition = new Vector3(go.transform.localPosition.x, go.transform.localPosition.y, 1.0f);
             float angle = UtilMethods.getAngle(transform.position,Camera.main.ScreenToWorldPoint(Input.mousePosition));
-            float angleInDegrees = 57.29578f * (angle) * (-1);
+            float angleInDegrees = Mathf.Rad2Deg * angle * (-1);
             transform.localRotation = Quaternion.Euler(0, 0, angleInDegrees);
 
             setSubGunRotation();
