@@ -24,9 +24,7 @@ public class BaloonGun : MonoBehaviour
 
     public void FireBullet()
     {
-        Vector3 l = gameObject.transform.GetChild(0).position;
-
-        Vector3 pos = (l - transform.position).normalized;
+        Vector3 pos = (gameObject.transform.GetChild(0).position - transform.position).normalized;
 
         var lookDir = new Vector2(pos.x, pos.y);
 		if (maxBullets > counterBullet) {

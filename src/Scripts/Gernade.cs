@@ -45,7 +45,6 @@ public class Gernade : MonoBehaviour {
                 else if (!isHit)
                 {
                     isHit = true;
-                    isHit = true;
                     Destroy(rigidbody2D);
 
                     collider2D.enabled = false;

@@ -54,8 +54,6 @@ public class Enemy : MonoBehaviour {
                 Lamp.SetActive(true);
             }
 
-            var velocity = colObj.gameObject.rigidbody2D != null ? colObj.gameObject.rigidbody2D.velocity.x : 0f;
-
             kill();
         }
 
