@@ -288,16 +288,16 @@ public class PlayerControlScript : TouchHandler
     public void startScaleUp()
     {
         {
-            Hashtable initTxt = new Hashtable();
-            Vector3 storeScale = new Vector3(1.2f, 1.2f, 1f);
+            Hashtable scaleArgs = new Hashtable();
+            Vector3 targetScale = new Vector3(1.2f, 1.2f, 1f);
             if(Constant.isBulletsRefilled)
-                storeScale=new Vector3(1f, 1f, 1f);
-            initTxt.Add("scale", storeScale);
-            initTxt.Add("time", 0.3f);
-            initTxt.Add("oncompletetarget", bulletsRefillButton);
-            initTxt.Add("oncomplete", "onScaleUpComplete");
-            initTxt.Add("islocal", true);
-            iTween.ScaleTo(bulletsRefillButton, initTxt);
+                targetScale=new Vector3(1f, 1f, 1f);
+            scaleArgs.Add("scale", targetScale);
+            scaleArgs.Add("time", 0.3f);
+            scaleArgs.Add("oncompletetarget", bulletsRefillButton);
+            scaleArgs.Add("oncomplete", "onScaleUpComplete");
+            scaleArgs.Add("islocal", true);
+            iTween.ScaleTo(bulletsRefillButton, scaleArgs);
         }
 
     }
@@ -306,14 +306,14 @@ public class PlayerControlScript : TouchHandler
     {
         if (bulletsRefillButton != null)
         {
-            Hashtable initTxt = new Hashtable();
-            Vector3 storeScale = new Vector3(1f, 1f, 1f);
-            initTxt.Add("scale", storeScale);
-            initTxt.Add("time", 0.2f);
-            initTxt.Add("oncompletetarget", bulletsRefillButton);
-            initTxt.Add("oncomplete", "onScaleDownComplete");
-            initTxt.Add("islocal", true);
-            iTween.ScaleTo(bulletsRefillButton, initTxt);
+            Hashtable scaleArgs = new Hashtable();
+            Vector3 targetScale = new Vector3(1f, 1f, 1f);
+            scaleArgs.Add("scale", targetScale);
+            scaleArgs.Add("time", 0.2f);
+            scaleArgs.Add("oncompletetarget", bulletsRefillButton);
+            scaleArgs.Add("oncomplete", "onScaleDownComplete");
+            scaleArgs.Add("islocal", true);
+            iTween.ScaleTo(bulletsRefillButton, scaleArgs);
         }
     }
 

@@ -155,13 +155,13 @@ public class PreferenceManager
 
     public static int GetCoins()
     {
-        int cash = PlayerPrefs.GetInt(PreferenceManager.SharedPreference.COINS, -10000);
-        if (cash == -10000)
+        int coins = PlayerPrefs.GetInt(PreferenceManager.SharedPreference.COINS, -10000);
+        if (coins == -10000)
         {
             setStartCoins();
             return GetCoins();
         }
-        return cash;
+        return coins;
     }
     static void setStartCoins()
     {
@@ -210,13 +210,13 @@ public class PreferenceManager
 
     public static int GetGameGold()
     {
-        int coins = PlayerPrefs.GetInt(PreferenceManager.SharedPreference.GAME_GOLD, -1);
-        if (coins == -1)
+        int gold = PlayerPrefs.GetInt(PreferenceManager.SharedPreference.GAME_GOLD, -1);
+        if (gold == -1)
         {
             setStartGold();
             return GetGameGold();
         }
-        return coins;
+        return gold;
     }
     private static void setStartGold()
     {

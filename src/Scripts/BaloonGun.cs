@@ -32,8 +32,8 @@ public class BaloonGun : MonoBehaviour
 			Constant.isBulletsRefilled = false;
 
 			Vector3 firePos = gameObject.transform.FindChild("FirePosition").position;
-			BubbleShotBullet Bullet = ObjectPool.Spawn(BulletPrefab, firePos);
-			Bullet.rigidbody2D.AddForce(lookDir * bulletSpeed, ForceMode2D.Impulse);
+			BubbleShotBullet bullet = ObjectPool.Spawn(BulletPrefab, firePos);
+			bullet.rigidbody2D.AddForce(lookDir * bulletSpeed, ForceMode2D.Impulse);
             fireSubGun(top1);
             fireSubGun(top2);
             Constant.totalBullets++;
